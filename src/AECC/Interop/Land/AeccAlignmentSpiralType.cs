@@ -9,7 +9,7 @@ namespace Autodesk.AECC.Interop.Land
     /// Values are the host's COM numbers, not declaration order; Clothoid is 1 and BiQuadratic is
     /// 7, so never renumber or cast by position.
     /// </summary>
-    [Guid("E9320227-0082-4186-8DF9-3D5372B7DC57"), TypeIdentifier("E932008F-0082-4186-8DF9-3D5372B7DC57", "Autodesk.AECC.Interop.Land.AeccAlignmentSpiralType")]
+    [Guid("E9320227-0082-4186-8DF9-3D5372B7DC57")]
     public enum AeccAlignmentSpiralType
     {
         aeccAlignmentSpiralBiQuadratic = 7,

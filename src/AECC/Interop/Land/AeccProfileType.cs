@@ -8,7 +8,7 @@ namespace Autodesk.AECC.Interop.Land
     /// <summary>
     /// Numbering starts at 1, so a default (zero) value of this type matches no named member.
     /// </summary>
-    [Guid("E9320242-0082-4186-8DF9-3D5372B7DC57"), TypeIdentifier("E932008F-0082-4186-8DF9-3D5372B7DC57", "Autodesk.AECC.Interop.Land.AeccProfileType")]
+    [Guid("E9320242-0082-4186-8DF9-3D5372B7DC57")]
     public enum AeccProfileType
     {
         aeccExistingGround = 1,

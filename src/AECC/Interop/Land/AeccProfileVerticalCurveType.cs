@@ -8,7 +8,7 @@ namespace Autodesk.AECC.Interop.Land
     /// <summary>
     /// Sag is 1 and Crest is 2; the values must match the host, so keep them fixed.
     /// </summary>
-    [Guid("E932022D-0082-4186-8DF9-3D5372B7DC57"), TypeIdentifier("E932008F-0082-4186-8DF9-3D5372B7DC57", "Autodesk.AECC.Interop.Land.AeccProfileVerticalCurveType")]
+    [Guid("E932022D-0082-4186-8DF9-3D5372B7DC57")]
     public enum AeccProfileVerticalCurveType
     {
         aeccCrest = 2,

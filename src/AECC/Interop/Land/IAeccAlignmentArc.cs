@@ -9,7 +9,7 @@ namespace Autodesk.AECC.Interop.Land
     /// EndEasting and EndNorthing reuse the same DispIds as the spiral and tangent interfaces, so
     /// the three must stay in step.
     /// </summary>
-    [ComImport, Guid("E9320004-0082-4186-8DF9-3D5372B7DC57"), TypeIdentifier]
+    [ComImport, Guid("E9320004-0082-4186-8DF9-3D5372B7DC57")]
     public interface IAeccAlignmentArc : IAeccAlignmentCurve
     {
         [DispId(10014054)]

@@ -9,7 +9,7 @@ namespace Autodesk.AECC.Interop.Land
     /// Declares the same end-point DispIds as the arc and tangent, so a single pattern can read any
     /// segment's end.
     /// </summary>
-    [Guid("E9320005-0082-4186-8DF9-3D5372B7DC57"), ComImport, TypeIdentifier]
+    [Guid("E9320005-0082-4186-8DF9-3D5372B7DC57"), ComImport]
     public interface IAeccAlignmentSpiral : IAeccAlignmentCurve
     {
         [DispId(10014054)]

@@ -8,7 +8,7 @@ namespace Autodesk.AECC.Interop.Land
     /// <summary>
     /// Matches the arc and spiral end-point DispIds; a change to one must be made to all three.
     /// </summary>
-    [ComImport, Guid("E9320003-0082-4186-8DF9-3D5372B7DC57"), TypeIdentifier]
+    [ComImport, Guid("E9320003-0082-4186-8DF9-3D5372B7DC57")]
     public interface IAeccAlignmentTangent : IAeccAlignmentCurve
     {
         [DispId(10014054)]

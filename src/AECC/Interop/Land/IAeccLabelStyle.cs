@@ -9,7 +9,7 @@ namespace Autodesk.AECC.Interop.Land
     /// Name uses DispId 10000101, as point styles do, and differs from the 10000051 used by sites
     /// and surfaces.
     /// </summary>
-    [Guid("E9320072-0082-4186-8DF9-3D5372B7DC57"), ComImport, TypeIdentifier]
+    [Guid("E9320072-0082-4186-8DF9-3D5372B7DC57"), ComImport]
     public interface IAeccLabelStyle : IAeccStyle
     {
         [DispId(10000101)]

@@ -9,7 +9,7 @@ namespace Autodesk.AECC.Interop.Land
     /// Name shares DispId 10000101 with label styles, so both must be changed together if the
     /// host's id moves.
     /// </summary>
-    [Guid("E93202BB-0082-4186-8DF9-3D5372B7DC57"), ComImport, TypeIdentifier]
+    [Guid("E93202BB-0082-4186-8DF9-3D5372B7DC57"), ComImport]
     public interface IAeccPointStyle : IAeccStyle
     {
         [DispId(10000101)]

@@ -9,7 +9,7 @@ namespace Autodesk.AECC.Interop.Land
     /// Layer can be written as well as read, so profiles can be moved between layers after they are
     /// created.
     /// </summary>
-    [ComImport, Guid("E93202C4-0082-4186-8DF9-3D5372B7DC57"), TypeIdentifier]
+    [ComImport, Guid("E93202C4-0082-4186-8DF9-3D5372B7DC57")]
     public interface IAeccProfile : IAeccEntity
     {
         [DispId(1024)]

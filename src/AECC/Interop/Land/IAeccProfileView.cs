@@ -9,7 +9,7 @@ namespace Autodesk.AECC.Interop.Land
     /// The view exposes Handle, Move and GetBoundingBox only, so placement is done by moving the
     /// view to a computed point.
     /// </summary>
-    [Guid("E93202CA-0082-4186-8DF9-3D5372B7DC57"), ComImport, TypeIdentifier]
+    [Guid("E93202CA-0082-4186-8DF9-3D5372B7DC57"), ComImport]
     public interface IAeccProfileView : IAeccGraph
     {
         [DispId(1024)]

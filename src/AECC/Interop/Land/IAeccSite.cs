@@ -9,7 +9,7 @@ namespace Autodesk.AECC.Interop.Land
     /// Alignments are reached through the site, so alignments without a site are not found from
     /// here.
     /// </summary>
-    [ComImport, Guid("E9320364-0082-4186-8DF9-3D5372B7DC57"), TypeIdentifier]
+    [ComImport, Guid("E9320364-0082-4186-8DF9-3D5372B7DC57")]
     public interface IAeccSite : IAeccEntity
     {
         [DispId(10000051)]

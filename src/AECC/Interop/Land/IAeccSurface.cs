@@ -8,7 +8,7 @@ namespace Autodesk.AECC.Interop.Land
     /// <summary>
     /// Name uses DispId 10000051, the same id the site interface uses for its name.
     /// </summary>
-    [Guid("E9320395-0082-4186-8DF9-3D5372B7DC57"), ComImport, TypeIdentifier]
+    [Guid("E9320395-0082-4186-8DF9-3D5372B7DC57"), ComImport]
     public interface IAeccSurface : IAeccEntity
     {
         [DispId(10000051)]

@@ -9,7 +9,7 @@ namespace Autodesk.AECC.Interop.Land
     /// Data added through Breaklines or PointFiles shows in the surface only after Rebuild is
     /// called.
     /// </summary>
-    [Guid("E9320398-0082-4186-8DF9-3D5372B7DC57"), ComImport, TypeIdentifier]
+    [Guid("E9320398-0082-4186-8DF9-3D5372B7DC57"), ComImport]
     public interface IAeccTinSurface : IAeccSurface
     {
         [DispId(1024)]
