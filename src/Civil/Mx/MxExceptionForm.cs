@@ -184,7 +184,7 @@ namespace Autodesk.Civil.Mx
 			// 
 			// pictureError
 			// 
-			this.pictureError.Image = Resources.Error_Form_Image;
+			this.pictureError.Image = Properties.Resources.Error_Form_Image;
 			this.pictureError.Location = new System.Drawing.Point(12, 12);
 			this.pictureError.Name = "pictureError";
 			this.pictureError.Size = new System.Drawing.Size(48, 48);

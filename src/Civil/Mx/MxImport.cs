@@ -785,7 +785,7 @@ namespace Autodesk.Civil.Mx
             string layerName = GetOrCreateLayer(model, element, options);
 
             // create the surface
-            Autodesk.AECC.Interop.Land.AeccTinCreationData tinCreationData = (Autodesk.AECC.Interop.Land.AeccTinCreationData)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("E93200C2-0082-4186-8DF9-3D5372B7DC57")));
+            Autodesk.AECC.Interop.Land.AeccTinCreationData tinCreationData = new Autodesk.AECC.Interop.Land.AeccTinCreationData();
             tinCreationData.Name = surfaceName;
             tinCreationData.Description = model.Name;
             tinCreationData.Style = GetOrCreateSurfaceStyle(options.SurfaceStyleName);
@@ -795,7 +795,7 @@ namespace Autodesk.Civil.Mx
 
             switch (options.SurfaceCreation)
             {
-                case SurfaceCreationType.PointFile:
+                case SurfaceCreationType.PointFiles:
                     {
                         string drawingName = Path.GetFileNameWithoutExtension(Path.Combine(Gio.AeccDoc.Path, Gio.AeccDoc.Name));
                         // The point file name joins the drawing name, model name and element name.
@@ -1097,7 +1097,7 @@ namespace Autodesk.Civil.Mx
                 if (entityTypes[i] != MxAlignmentEntityType.Undefined)
                     return i;
             }
-            return -1;
+            return entityTypes.Count - 1;
         }
 
         private bool CreateFixedAlignment(MxModel model, MxGeometryString element, ImportOptions options)
@@ -1179,10 +1179,10 @@ namespace Autodesk.Civil.Mx
                     switch (alignmentTypes[i])
                     {
                         case MxAlignmentEntityType.Line:
-                            // Skips Undefined records to find this entity's end record. On the
-                            // last record it returns -1, and reading a coordinate or record at -1
-                            // throws. That exception is caught below, the alignment exception is
-                            // reported, and false is returned.
+                            // Skips Undefined records to find this entity's end record; the last
+                            // record ends the last entity. Only a last record that starts an
+                            // entity gets -1, and reading at -1 throws: the exception is caught
+                            // below, the alignment exception is reported, and false is returned.
                             nextRecord = GetNextAlignmentRecord(i, alignmentTypes);
                             double[] startingPoint = element.GetAbsCoordinateAsArray(i, Gio.OptionsImport.DefaultZ);
                             double[] endingPoint = element.GetAbsCoordinateAsArray(nextRecord, Gio.OptionsImport.DefaultZ);
@@ -1395,7 +1395,7 @@ namespace Autodesk.Civil.Mx
                     (entityTypes[i] != MxProfileEntityType.Station))
                     return i;
             }
-            return -1;
+            return entityTypes.Count - 1;
         }
 
         private bool CreateAlignmentProfile(MxModel model, MxGeometryString element, ImportOptions options,
@@ -1431,8 +1431,8 @@ namespace Autodesk.Civil.Mx
                         case MxProfileEntityType.Tangent:
                         case MxProfileEntityType.Straight:
                             nextRecord = GetNextProfileRecord(i, profileTypes);
-                            // There is no later profile-defining record, so the final tangent has
-                            // nothing to end at and is skipped.
+                            // Only the last record gets -1: it ends the profile and starts
+                            // nothing, so it is skipped.
                             if (nextRecord == -1)
                                 continue;
                             double[] tangentStart = { records[i].Chainage, records[i].Vector.Z };

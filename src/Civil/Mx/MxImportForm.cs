@@ -1466,7 +1466,7 @@ namespace Autodesk.Civil.Mx
         /// which matches "A1X" but not "AB1X". All other characters pass through unchanged as regex
         /// syntax.
         /// </summary>
-        static System.Text.RegularExpressions.Regex RegexFromMask(string characterMask)
+        internal static System.Text.RegularExpressions.Regex RegexFromMask(string characterMask)
         {
             if (string.IsNullOrEmpty(characterMask))
             {
@@ -1928,7 +1928,7 @@ namespace Autodesk.Civil.Mx
                     }
                     this.lvModels.EndUpdate();
                     this.hideBadModels = false;
-                    this.tsbHideBadModels.Image = Resources.Invalid_Show;
+                    this.tsbHideBadModels.Image = Properties.Resources.Invalid_Show;
                 }
                 else
                 {
@@ -1943,7 +1943,7 @@ namespace Autodesk.Civil.Mx
                     }
                     this.lvModels.EndUpdate();
                     this.hideBadModels = true;
-                    this.tsbHideBadModels.Image = Resources.Invalid_Hide;
+                    this.tsbHideBadModels.Image = Properties.Resources.Invalid_Hide;
                 }
             }
             catch (MxException ex1)
@@ -1981,7 +1981,7 @@ namespace Autodesk.Civil.Mx
                         this.lvElements.EndUpdate();
                     }
                     this.hideBadElements = false;
-                    this.tsbHideBadElements.Image = Resources.Invalid_Show;
+                    this.tsbHideBadElements.Image = Properties.Resources.Invalid_Show;
                 }
                 else
                 {
@@ -1999,7 +1999,7 @@ namespace Autodesk.Civil.Mx
                         this.lvElements.EndUpdate();
                     }
                     this.hideBadElements = true;
-                    this.tsbHideBadElements.Image = Resources.Invalid_Hide;
+                    this.tsbHideBadElements.Image = Properties.Resources.Invalid_Hide;
                 }
             }
             catch (MxException ex1)
