@@ -1767,6 +1767,7 @@ namespace Autodesk.Civil.Mx
                 }
                 this.lvElements.EndUpdate();
                 this.updatingElements = false;
+                this.UpdateModelSelectionStatus(mdl);
             }
             catch (MxException ex1)
             {
@@ -1829,6 +1830,7 @@ namespace Autodesk.Civil.Mx
                 }
                 this.lvElements.EndUpdate();
                 this.updatingElements = false;
+                this.UpdateModelSelectionStatus(mdl);
             }
             catch (MxException ex1)
             {
@@ -1894,6 +1896,7 @@ namespace Autodesk.Civil.Mx
                 }
                 this.lvElements.EndUpdate();
                 this.updatingElements = false;
+                this.UpdateModelSelectionStatus(mdl);
             }
             catch (MxException ex1)
             {
