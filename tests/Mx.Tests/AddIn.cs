@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Collections.Concurrent;
 using System.Threading;
 using System.Reflection;
@@ -30,12 +31,21 @@ namespace Mx.Tests
     {
         public static readonly string OptionsKey = HostApplicationServices.Current.MachineRegistryProductRootKey + @"\Extension for GENIO\Model File Import";
 
+        /// <summary>
+        /// The user's own saved options stay as they are: Mono keeps HKCU under the home folder
+        /// (MONO_REGISTRY_PATH moves only HKLM), so this run's HKCU is moved to the test output folder
+        /// before any key is opened.
+        /// </summary>
+        static AddIn() => typeof(Registry).Assembly.GetType("Microsoft.Win32.KeyHandler")?.GetField("user_store", BindingFlags.Static | BindingFlags.NonPublic)
+            ?.SetValue(null, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "registry"));
+
         public readonly string Dir = Path.Combine(Path.GetTempPath(), "mx-addin-" + Guid.NewGuid().ToString("N"));
         public readonly StringWriter Output = new StringWriter();
         /// <summary>The text of each message box answered.</summary>
         public readonly List<string> Messages = new List<string>();
         readonly Queue<object> answers = new Queue<object>();
         readonly HashSet<Form> answered = new HashSet<Form>();
+        readonly List<string> unanswered = new List<string>();
         readonly Timer timer = new Timer { Interval = 20 };
         readonly string oldDirectory = Environment.CurrentDirectory;
 
@@ -56,10 +66,12 @@ namespace Mx.Tests
 
         /// <summary>
         /// Runs a test body on the one thread that all the tests' windows live on; Mono's window
-        /// system does not survive windows made on the test runner's changing threads.
+        /// system does not survive windows made on the test runner's changing threads. A body that has
+        /// not ended after two minutes fails, and so does every test after it.
         /// </summary>
         public static void Run(Action<AddIn> body)
         {
+            Assert.False(uiThreadStopped, "An earlier test stopped the UI thread.");
             if (uiThread == null)
             {
                 uiThread = new Thread(() => { foreach (Action work in uiWork.GetConsumingEnumerable()) work(); }) { IsBackground = true };
@@ -67,27 +79,36 @@ namespace Mx.Tests
                 uiThread.Start();
             }
             Exception failure = null;
-            using (var done = new ManualResetEventSlim())
+            var done = new ManualResetEventSlim();
+            uiWork.Add(() =>
             {
-                uiWork.Add(() =>
+                try
                 {
-                    try
+                    using (var addIn = new AddIn())
                     {
-                        using (var addIn = new AddIn())
+                        try
+                        {
                             body(addIn);
+                        }
+                        finally
+                        {
+                            Assert.True(addIn.unanswered.Count == 0, "Unanswered dialog: " + string.Join(" / ", addIn.unanswered));
+                        }
                     }
-                    catch (Exception e)
-                    {
-                        failure = e;
-                    }
-                    done.Set();
-                });
-                done.Wait();
-            }
+                }
+                catch (Exception e)
+                {
+                    failure = e;
+                }
+                done.Set();
+            });
+            uiThreadStopped = !done.Wait(TimeSpan.FromMinutes(2));
+            Assert.False(uiThreadStopped, "The UI thread stopped responding.");
             if (failure != null)
                 System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(failure is TargetInvocationException t ? t.InnerException : failure).Throw();
         }
 
+        static bool uiThreadStopped;
         static Thread uiThread;
 
         public void Dispose()
@@ -106,30 +127,42 @@ namespace Mx.Tests
 
         public int PendingAnswers => answers.Count;
 
+        /// <summary>
+        /// Answers each modal dialog once, without opening another inside the tick, so that the timer
+        /// goes on answering. A modal dialog with no answer queued is closed with every other modal
+        /// dialog, and the test fails with its text.
+        /// </summary>
         void Answer(object sender, EventArgs e)
         {
             foreach (Form form in new ArrayList(System.Windows.Forms.Application.OpenForms))
             {
-                if (!form.Visible || answered.Contains(form) || answers.Count == 0)
+                if (!form.Visible || !form.Modal || answered.Contains(form))
                     continue;
+                answered.Add(form);
                 object owner = Field(form, "owner");
-                if (form is MxImportForm importForm && form.Modal)
+                string text = Field(form, "msgbox_text") as string;
+                if (answers.Count == 0 || !(form is MxImportForm || text != null || owner is CommonDialog))
                 {
-                    answered.Add(form);
+                    unanswered.Add(text ?? TextOf(form));
+                    foreach (Form open in new ArrayList(System.Windows.Forms.Application.OpenForms))
+                        if (open.Modal)
+                            open.DialogResult = DialogResult.Cancel;
+                    return;
+                }
+                if (form is MxImportForm importForm)
+                {
                     var script = (Action<MxImportForm>)answers.Dequeue();
                     var once = new Timer { Interval = 1 };
                     once.Tick += (s, a) => { once.Dispose(); script(importForm); importForm.Close(); };
                     once.Start();
                 }
-                else if (form.Modal && Field(form, "msgbox_text") is string text)
+                else if (text != null)
                 {
-                    answered.Add(form);
                     Messages.Add(text);
                     form.DialogResult = (DialogResult)answers.Dequeue();
                 }
-                else if (form.Modal && owner is CommonDialog)
+                else
                 {
-                    answered.Add(form);
                     object answer = answers.Dequeue();
                     if (answer is DialogResult result)
                         form.DialogResult = result;
@@ -140,12 +173,19 @@ namespace Mx.Tests
                     }
                     else
                     {
+                        // Without Mono's saved settings the dialog may show its virtual Desktop folder,
+                        // whose real folder need not exist; the answer is a full path, so that folder
+                        // is not checked. Open runs after the tick, since it may show a message box.
+                        ((FileDialog)owner).CheckPathExists = false;
                         ((Control)Field(owner, "fileNameComboBox")).Text = (string)answer;
-                        Call(owner, "OnClickOpenSaveButton", null, EventArgs.Empty);
+                        form.BeginInvoke((Action)(() => Call(owner, "OnClickOpenSaveButton", null, EventArgs.Empty)));
                     }
                 }
             }
         }
+
+        static string TextOf(Control control) =>
+            string.Join(" ", new[] { control.Text }.Concat(control.Controls.Cast<Control>().Select(TextOf)).Where(t => t.Length > 0));
 
         /// <summary>A model file written by the writer into the session's folder.</summary>
         public string Write(MxFileWriter writer, string name = "model.fil")
