@@ -87,10 +87,17 @@ namespace Mx.Tests
         static Point3d P(double x, double y, double z = 0) => new Point3d(x, y, z);
 
         [Theory]
-        [InlineData(true, "Standard")]
-        [InlineData(false, null)]
-        public void PointStringsBecomeCogoPoints(bool xrecords, string style) => AddIn.Run(addIn =>
+        [InlineData(true, "Standard", true)]
+        [InlineData(false, null, false)]
+        public void PointStringsBecomeCogoPoints(bool xrecords, string style, bool afterDeletedPoint) => AddIn.Run(addIn =>
         {
+            CivilPoints points = addIn.Civil.Points;
+            if (afterDeletedPoint)
+            {
+                // The drawing holds points 1 and 3, so the new points are numbered 4 and 5.
+                ((AeccPoints)points).AddMultiple(3, new double[9], out int first);
+                points.RemoveAt(1);
+            }
             Import(addIn, form =>
             {
                 AddIn.Control<TextBox>(form, "tbFormatDescription").Text = "$1";
@@ -98,10 +105,11 @@ namespace Mx.Tests
                 if (style != null)
                     AddIn.Control<ComboBox>(form, "cbPointStyle").SelectedItem = AddIn.Control<ComboBox>(form, "cbPointLabelStyle").SelectedItem = style;
             });
-            CivilPoints points = addIn.Civil.Points;
-            Assert.Equal(new[] { P(1000, 2000, 50), P(1010, 2000, 51) }, points.Select(p => p.Location));
-            Assert.Equal(new[] { "MY_ROAD P001 1", "MY_ROAD P001 2" }, points.Select(p => p.Description));
-            Assert.All(points, p =>
+            Assert.All(points.Take(afterDeletedPoint ? 2 : 0), p => Assert.Null(p.Description ?? Tag(p)?[3]));
+            var added = points.Skip(afterDeletedPoint ? 2 : 0).ToList();
+            Assert.Equal(new[] { P(1000, 2000, 50), P(1010, 2000, 51) }, added.Select(p => p.Location));
+            Assert.Equal(new[] { "MY_ROAD P001 1", "MY_ROAD P001 2" }, added.Select(p => p.Description));
+            Assert.All(added, p =>
             {
                 Assert.Equal("GENIO [MY ROAD]", p.Layer);
                 Assert.Equal("$1", p.DescriptionFormat);

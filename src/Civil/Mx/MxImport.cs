@@ -508,8 +508,9 @@ namespace Autodesk.Civil.Mx
                 }
 
                 Autodesk.AECC.Interop.Land.AeccDatabase aeccDb = Gio.AeccDb;
-                // New points are found by comparing the collection count before and after the add.
-                // Find uses a 1-based point number, while the indexer takes a 0-based position.
+                // New points are the positions from the collection count before the add to the count
+                // after it, numbered on from startID. Find takes a point number, while the indexer takes
+                // a 0-based position.
                 int start = aeccDb.Points.Count;
                 int startID;
                 aeccDb.Points.AddMultiple(element.RecordCount, points, out startID);
@@ -522,9 +523,9 @@ namespace Autodesk.Civil.Mx
                 Autodesk.AECC.Interop.Land.IAeccLabelStyle labelStyle = GetPointLabelStyleByName(options.PointLabelStyle);
                 for (int i = start, objCounter = 1; i < end; ++i, ++objCounter)
                 {
-                    aeccDb.Points.Find((i + 1)).Layer = layerName;
-                    aeccDb.Points.Find((i + 1)).Description = baseID + " " + objCounter.ToString();
-                    aeccDb.Points.Find((i + 1)).DescriptionFormat = options.FormatDescription;
+                    aeccDb.Points.Find((startID + i - start)).Layer = layerName;
+                    aeccDb.Points.Find((startID + i - start)).Description = baseID + " " + objCounter.ToString();
+                    aeccDb.Points.Find((startID + i - start)).DescriptionFormat = options.FormatDescription;
                     if (style != null)
                         aeccDb.Points[(i)].Style = style;
                     if (labelStyle != null)
@@ -536,7 +537,7 @@ namespace Autodesk.Civil.Mx
                     for (int i = start; i < end; ++i)
                     {
                         Autodesk.AutoCAD.DatabaseServices.ObjectId id = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.
-                            Database.GetObjectId(false, new Autodesk.AutoCAD.DatabaseServices.Handle(Convert.ToInt64(aeccDb.Points.Find((i + 1)).Handle, 16)), 0);
+                            Database.GetObjectId(false, new Autodesk.AutoCAD.DatabaseServices.Handle(Convert.ToInt64(aeccDb.Points.Find((startID + i - start)).Handle, 16)), 0);
                         if (id != Autodesk.AutoCAD.DatabaseServices.ObjectId.Null)
                             if (!AssignExtendedData(id, model, element, options))
                                 return false;
