@@ -56,7 +56,7 @@ namespace Autodesk.Civil.Mx
         /// </summary>
         int warningElements;
         /// <summary>
-        /// Set by reader error events and by failed builds; reset at the start of each scan.
+        /// Set by reader error events and by failed builds; reset at the start of each scan and import.
         /// </summary>
         bool errorsEncountered;
         bool hideBadModels;
@@ -1063,7 +1063,7 @@ namespace Autodesk.Civil.Mx
                 frm.ShowDialog();
             }
             this.progressBar.Value = 0;
-            float seconds = this.highTimer.ElapsedTime.Milliseconds / 1000.0f;
+            float seconds = (float)this.highTimer.ElapsedTime.TotalSeconds;
             // Throughput is bytes divided by seconds. For example, 2,000,000 bytes read in 0.5 s
             // shows 4,000,000 bytes per second.
             long bytesPerSecond = (long)(bytesRead / seconds);
@@ -1121,6 +1121,7 @@ namespace Autodesk.Civil.Mx
             // with the number selected.
             int numOfSelectedElements = this.reader.NumberOfSelectedElements;
             int elementsImported = 0;
+            this.errorsEncountered = false;
             try
             {
                 Gio.AppAcad.ZoomExtents();
@@ -1128,7 +1129,7 @@ namespace Autodesk.Civil.Mx
                 elementsImported = this.reader.ReadData(Gio.FileName);
                 this.highTimer.Stop();
                 this.progressBar.Value = 0;
-                float seconds = this.highTimer.ElapsedTime.Milliseconds / 1000.0f;
+                float seconds = (float)this.highTimer.ElapsedTime.TotalSeconds;
                 // Elements per second. For example, 300 elements in 1.5 s shows 200.
                 int cyclesPerSecond = (int)(elementsImported / seconds);
                 this.statusLabel.Text = string.Format(System.Globalization.CultureInfo.InvariantCulture, Localizer.GetString("SUIReadComplete"), seconds, cyclesPerSecond);
@@ -2162,6 +2163,7 @@ namespace Autodesk.Civil.Mx
                     {
                         fileNameWithPath = System.IO.Path.Combine(regVal.ToString(), fileName);
                     }
+                    reg.Close();
                 }
             }
             catch { }
