@@ -95,7 +95,7 @@ namespace Mx.Tests
             if (afterDeletedPoint)
             {
                 // The drawing holds points 1 and 3, so the new points are numbered 4 and 5.
-                ((AeccPoints)points).AddMultiple(3, new double[9], out int first);
+                ((AeccPoints)points).AddMultiple(3, new double[9], out _);
                 points.RemoveAt(1);
             }
             Import(addIn, form =>
