@@ -44,7 +44,7 @@ namespace Autodesk.Civil.Mx
             MxElement element = model[elementIndex];
 
             if (Gio.OptionsImport.ReportProgressOnCommandLine)
-                Gio.ActiveEditor.WriteMessage(String.Format(CultureInfo.InvariantCulture, ((string)Localizer.GetString("MSGMXImportCommandline")) + "\n", model.Name, element.Name, element.ElementType));
+                Gio.ActiveEditor.WriteMessage(String.Format(CultureInfo.InvariantCulture, Localizer.GetString("MSGMXImportCommandline") + "\n", model.Name, element.Name, element.ElementType));
 
             if (element.ElementType == MxElementType.Cad)
                 return BuildCadastreString(model, element as MxCadastreString, Gio.OptionsImport);
@@ -296,7 +296,7 @@ namespace Autodesk.Civil.Mx
 
             style.TriangleStyle.DisplayStyle2d.Color = 0;
             style.TriangleStyle.DisplayStyle3d.Color = 0;
-            return (styleName);
+            return styleName;
         }
 
         /// <summary>
@@ -338,9 +338,9 @@ namespace Autodesk.Civil.Mx
                     break;
                 case LayerAssignments.FromStringLabels:
                     layerName = options.LayerMatcher.Match(model.Name, element.Name, options.LayerToAssign);
-                    // -999999 is the value the code compares against to mean no colour was
-                    // matched. When a colour is set, the layer is created or fetched with it.
-                    if (options.LayerMatcher.CurrentLayerColor != -999999)
+                    // NoColor means the matched rule sets no colour. When a colour is set, the layer
+                    // is created or fetched with it.
+                    if (options.LayerMatcher.CurrentLayerColor != LayerMatcher.NoColor)
                         return GetOrCreateLayer(layerName, options.LayerMatcher.CurrentLayerColor);
                     break;
             }
@@ -523,13 +523,13 @@ namespace Autodesk.Civil.Mx
                 Autodesk.AECC.Interop.Land.IAeccLabelStyle labelStyle = GetPointLabelStyleByName(options.PointLabelStyle);
                 for (int i = start, objCounter = 1; i < end; ++i, ++objCounter)
                 {
-                    aeccDb.Points.Find((startID + i - start)).Layer = layerName;
-                    aeccDb.Points.Find((startID + i - start)).Description = baseID + " " + objCounter.ToString();
-                    aeccDb.Points.Find((startID + i - start)).DescriptionFormat = options.FormatDescription;
+                    aeccDb.Points.Find(startID + i - start).Layer = layerName;
+                    aeccDb.Points.Find(startID + i - start).Description = baseID + " " + objCounter.ToString();
+                    aeccDb.Points.Find(startID + i - start).DescriptionFormat = options.FormatDescription;
                     if (style != null)
-                        aeccDb.Points[(i)].Style = style;
+                        aeccDb.Points[i].Style = style;
                     if (labelStyle != null)
-                        aeccDb.Points[(i)].LabelStyle = labelStyle;
+                        aeccDb.Points[i].LabelStyle = labelStyle;
                 }
 
                 if (options.AddXRecordDataToPoints)
@@ -537,7 +537,7 @@ namespace Autodesk.Civil.Mx
                     for (int i = start; i < end; ++i)
                     {
                         Autodesk.AutoCAD.DatabaseServices.ObjectId id = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.
-                            Database.GetObjectId(false, new Autodesk.AutoCAD.DatabaseServices.Handle(Convert.ToInt64(aeccDb.Points.Find((startID + i - start)).Handle, 16)), 0);
+                            Database.GetObjectId(false, new Autodesk.AutoCAD.DatabaseServices.Handle(Convert.ToInt64(aeccDb.Points.Find(startID + i - start).Handle, 16)), 0);
                         if (id != Autodesk.AutoCAD.DatabaseServices.ObjectId.Null)
                             if (!AssignExtendedData(id, model, element, options))
                                 return false;
@@ -804,7 +804,7 @@ namespace Autodesk.Civil.Mx
                         string fileName = Path.Combine(options.PointFilesPath, drawingName + " " + model.Name + "[" + element.Name + "].txt");
                         if (File.Exists(fileName))
                         {
-                            if (MessageBox.Show(fileName, (string)Localizer.GetString("ErrFileOverwriteTitle"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+                            if (MessageBox.Show(fileName, Localizer.GetString("ErrFileOverwriteTitle"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
                                 return false;
                         }
 
@@ -937,8 +937,8 @@ namespace Autodesk.Civil.Mx
                     Autodesk.AutoCAD.Interop.Common.AcadObject[] breaklines = new Autodesk.AutoCAD.Interop.Common.AcadObject[breaklineIds.Length];
                     for (int i = 0; i < breaklineIds.Length; ++i)
                     {
-                        Autodesk.AutoCAD.DatabaseServices.DBObject testObj = trans.GetObject(breaklineIds[i], Autodesk.AutoCAD.DatabaseServices.OpenMode.ForRead, false);
-                        breaklines[i] = ((testObj as Autodesk.AutoCAD.DatabaseServices.Entity).AcadObject as Autodesk.AutoCAD.Interop.Common.AcadObject);
+                        Autodesk.AutoCAD.DatabaseServices.DBObject breaklineObj = trans.GetObject(breaklineIds[i], Autodesk.AutoCAD.DatabaseServices.OpenMode.ForRead, false);
+                        breaklines[i] = (breaklineObj as Autodesk.AutoCAD.DatabaseServices.Entity).AcadObject as Autodesk.AutoCAD.Interop.Common.AcadObject;
                     }
                     // add the breakline edges to the surface as 'standard' breaklines
                     // with a midordinate distance of 0.1 units.
@@ -977,19 +977,17 @@ namespace Autodesk.Civil.Mx
             double startBearingDeg = 57.295779513082320 * startBearing;
             double endBearingDeg = 57.295779513082320 * endBearing;
 
-            double arcRadius = 0.0;
-            arcRadius = arcRadius = Math.Abs(radius);
-            double offsetBearingDeg;
+            double arcRadius = Math.Abs(radius);
+            double offsetBearing;
             // Positive radius puts the centre 90 degrees clockwise of the start bearing, and
-            // negative puts it counter-clockwise. Despite the variable's name, the value is in
-            // radians.
+            // negative puts it counter-clockwise. The offset bearing is in radians.
             if (radius > 0.0)
             {
-                offsetBearingDeg = (Math.PI * (startBearingDeg + 90.0) / 180);
+                offsetBearing = (Math.PI * (startBearingDeg + 90.0) / 180);
             }
             else
             {
-                offsetBearingDeg = (Math.PI * (startBearingDeg - 90.0) / 180);
+                offsetBearing = (Math.PI * (startBearingDeg - 90.0) / 180);
             }
 
             bool invert = false;
@@ -1002,7 +1000,7 @@ namespace Autodesk.Civil.Mx
             if (chainageDif > maxChainageDif)
                 invert = true;
 
-            double[] offsetNormalized = NormalizeVector2(Math.Sin(offsetBearingDeg), Math.Cos(offsetBearingDeg));
+            double[] offsetNormalized = NormalizeVector2(Math.Sin(offsetBearing), Math.Cos(offsetBearing));
             double[] centerPoint = { startPoint[0] + (arcRadius * offsetNormalized[0]), startPoint[1] + (arcRadius * offsetNormalized[1]) };
             double[] bisectorVector = NormalizeVector2(endPoint[0] - centerPoint[0], endPoint[1] - centerPoint[1]);
             double[] bisectorBearingVector = new double[2];
@@ -1078,10 +1076,10 @@ namespace Autodesk.Civil.Mx
         private Boolean GetCurveDirection(double[] startPoint, double[] endPoint, double[] intersectPoint)
         {
             double bearingAngle = Math.Atan2(endPoint[1] - startPoint[1], endPoint[0] - startPoint[0]);
-            double[] vector3 = new double[2];
-            vector3[0] = intersectPoint[0] - startPoint[0];
-            vector3[1] = intersectPoint[1] - startPoint[1];
-            double facingDir = (vector3[0] * Math.Sin(-bearingAngle)) + (vector3[1] * Math.Cos(-bearingAngle));
+            double[] intersectVector = new double[2];
+            intersectVector[0] = intersectPoint[0] - startPoint[0];
+            intersectVector[1] = intersectPoint[1] - startPoint[1];
+            double facingDir = (intersectVector[0] * Math.Sin(-bearingAngle)) + (intersectVector[1] * Math.Cos(-bearingAngle));
             if (facingDir > 0.0)
                 return true;
             else
@@ -1320,7 +1318,7 @@ namespace Autodesk.Civil.Mx
             }
             catch
             {
-                Gio.ActiveEditor.WriteMessage(String.Format(((string)Localizer.GetString("ErrAlignmentException")) + "\n", model.Name, elementName));
+                Gio.ActiveEditor.WriteMessage(String.Format(Localizer.GetString("ErrAlignmentException") + "\n", model.Name, elementName));
                 return false;
             }
 
@@ -1505,7 +1503,7 @@ namespace Autodesk.Civil.Mx
             {
                 // i reports the index of the record that failed. It is declared outside the try so
                 // that it is still in scope here.
-                Gio.ActiveEditor.WriteMessage(String.Format(((string)Localizer.GetString("ErrProfileException")) + "\n", model.Name, elementName, i));
+                Gio.ActiveEditor.WriteMessage(String.Format(Localizer.GetString("ErrProfileException") + "\n", model.Name, elementName, i));
                 return false;
             }
 
