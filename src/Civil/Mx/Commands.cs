@@ -34,12 +34,12 @@ namespace Autodesk.Civil.Mx
             return;
           // An object with no extension dictionary, or no "MXGENIO1" entry, makes these lookups
           // throw. The empty catch absorbs that, so nothing is printed.
-          ObjectId dictId = (ObjectId)trans.GetObject(eid, OpenMode.ForRead).ExtensionDictionary;
+          ObjectId dictId = trans.GetObject(eid, OpenMode.ForRead).ExtensionDictionary;
           DBDictionary dict = (DBDictionary)trans.GetObject(dictId, OpenMode.ForRead);
           Xrecord xrec = (Xrecord)trans.GetObject(dict.GetAt("MXGENIO1"), OpenMode.ForRead);
           ed.WriteMessage("XRecord items:\n");
           foreach (TypedValue tv in xrec.Data)
-            ed.WriteMessage(string.Format("TypedCode = {0}, Value = '{1}'\n", (object)tv.TypeCode, (object)tv.Value));
+            ed.WriteMessage(string.Format("TypedCode = {0}, Value = '{1}'\n", tv.TypeCode, tv.Value));
         }
         catch
         {
@@ -112,7 +112,6 @@ namespace Autodesk.Civil.Mx
       // The trailing newline submits the command name. The three flags activate the document, echo
       // nothing and wrap the string up in a hidden command.
       currentDocument.SendStringToExecute(commandString + "\n", true, false, true);
-      return;
     }
   }
 }
