@@ -39,11 +39,12 @@ namespace Autodesk.Civil.Mx
         const int imageIndexElementOk = 2;
         const int imageIndexElementOkSelected = 3;
 
-        /// <summary>
-        /// tabSelection also serves as the index of the "current model" entry in tscbSelection.
-        /// </summary>
         const int tabSelection = 0;
         const int tabOptions = 1;
+        /// <summary>
+        /// The index of the "current model" entry in tscbSelection.
+        /// </summary>
+        const int selectionCurrentModel = 0;
 
         readonly MxReader reader;
         readonly MxImport importBuilder;
@@ -376,7 +377,7 @@ namespace Autodesk.Civil.Mx
             // for a Value outside Minimum and Maximum.
             this.nudDefaultZ.Maximum = decimal.MaxValue;
             this.nudDefaultZ.Minimum = decimal.MinValue;
-            this.nudDefaultZ.Value = (System.Decimal)0;
+            this.nudDefaultZ.Value = 0;
             this.tbFormatDescription.Text = Localizer.GetString("DefaultFormatDescription");
             this.tbLayerPrefix.Text = "GENIO [";
             this.tbLayerPostfix.Text = "]";
@@ -1050,16 +1051,16 @@ namespace Autodesk.Civil.Mx
                 bytesRead = this.reader.ReadContent();
                 this.highTimer.Stop();
             }
-            catch (MxException ex1)
+            catch (MxException ex)
             {
                 this.reader.CloseFile();
-                MxExceptionForm frm = new MxExceptionForm(ex1);
+                MxExceptionForm frm = new MxExceptionForm(ex);
                 frm.ShowDialog();
             }
-            catch (Exception ex2)
+            catch (Exception ex)
             {
                 this.reader.CloseFile();
-                MxExceptionForm frm = new MxExceptionForm(ex2);
+                MxExceptionForm frm = new MxExceptionForm(ex);
                 frm.ShowDialog();
             }
             this.progressBar.Value = 0;
@@ -1131,24 +1132,24 @@ namespace Autodesk.Civil.Mx
                 this.progressBar.Value = 0;
                 float seconds = (float)this.highTimer.ElapsedTime.TotalSeconds;
                 // Elements per second. For example, 300 elements in 1.5 s shows 200.
-                int cyclesPerSecond = (int)(elementsImported / seconds);
-                this.statusLabel.Text = string.Format(System.Globalization.CultureInfo.InvariantCulture, Localizer.GetString("SUIReadComplete"), seconds, cyclesPerSecond);
+                int elementsPerSecond = (int)(elementsImported / seconds);
+                this.statusLabel.Text = string.Format(System.Globalization.CultureInfo.InvariantCulture, Localizer.GetString("SUIReadComplete"), seconds, elementsPerSecond);
                 this.importBuilder.RepositionProfileViews();
             }
-            catch (MxException ex1)
+            catch (MxException ex)
             {
                 this.reader.CloseFile();
                 this.EnableProcessControls(true);
                 this.allowFormClosing = true;
-                MxExceptionForm frm = new MxExceptionForm(ex1);
+                MxExceptionForm frm = new MxExceptionForm(ex);
                 frm.ShowDialog();
             }
-            catch (Exception ex2)
+            catch (Exception ex)
             {
                 this.reader.CloseFile();
                 this.allowFormClosing = true;
                 this.EnableProcessControls(true);
-                MxExceptionForm frm = new MxExceptionForm(ex2);
+                MxExceptionForm frm = new MxExceptionForm(ex);
                 frm.ShowDialog();
             }
             // Reached both on success and after an exception has been shown.
@@ -1193,7 +1194,7 @@ namespace Autodesk.Civil.Mx
         /// </summary>
         void ErrorEventHandler(object sender, MxErrorEventArgs e)
         {
-            this.LogEvent((e.FileOffset) + ": " + e.ErrorCondition);
+            this.LogEvent(e.FileOffset + ": " + e.ErrorCondition);
             this.errorsEncountered = true;
             // DoEvents here and in the other reader handlers lets the log and status bar repaint
             // while the reader keeps the UI thread busy.
@@ -1588,14 +1589,14 @@ namespace Autodesk.Civil.Mx
                 this.lvElements.EndUpdate();
                 this.updatingElements = false;
             }
-            catch (MxException ex1)
+            catch (MxException ex)
             {
-                MxExceptionForm frm = new MxExceptionForm(ex1);
+                MxExceptionForm frm = new MxExceptionForm(ex);
                 frm.ShowDialog();
             }
-            catch (Exception ex2)
+            catch (Exception ex)
             {
-                MxExceptionForm frm = new MxExceptionForm(ex2);
+                MxExceptionForm frm = new MxExceptionForm(ex);
                 frm.ShowDialog();
             }
         }
@@ -1645,14 +1646,14 @@ namespace Autodesk.Civil.Mx
                         }
                     }
                 }
-                catch (MxException ex1)
+                catch (MxException ex)
                 {
-                    MxExceptionForm frm = new MxExceptionForm(ex1);
+                    MxExceptionForm frm = new MxExceptionForm(ex);
                     frm.ShowDialog();
                 }
-                catch (Exception ex2)
+                catch (Exception ex)
                 {
-                    MxExceptionForm frm = new MxExceptionForm(ex2);
+                    MxExceptionForm frm = new MxExceptionForm(ex);
                     frm.ShowDialog();
                 }
             }
@@ -1686,14 +1687,14 @@ namespace Autodesk.Civil.Mx
                     }
                 }
             }
-            catch (MxException ex1)
+            catch (MxException ex)
             {
-                MxExceptionForm frm = new MxExceptionForm(ex1);
+                MxExceptionForm frm = new MxExceptionForm(ex);
                 frm.ShowDialog();
             }
-            catch (Exception ex2)
+            catch (Exception ex)
             {
-                MxExceptionForm frm = new MxExceptionForm(ex2);
+                MxExceptionForm frm = new MxExceptionForm(ex);
                 frm.ShowDialog();
             }
         }
@@ -1733,14 +1734,14 @@ namespace Autodesk.Civil.Mx
                     }
                 }
             }
-            catch (MxException ex1)
+            catch (MxException ex)
             {
-                MxExceptionForm frm = new MxExceptionForm(ex1);
+                MxExceptionForm frm = new MxExceptionForm(ex);
                 frm.ShowDialog();
             }
-            catch (Exception ex2)
+            catch (Exception ex)
             {
-                MxExceptionForm frm = new MxExceptionForm(ex2);
+                MxExceptionForm frm = new MxExceptionForm(ex);
                 frm.ShowDialog();
             }
         }
@@ -1770,14 +1771,14 @@ namespace Autodesk.Civil.Mx
                 this.updatingElements = false;
                 this.UpdateModelSelectionStatus(mdl);
             }
-            catch (MxException ex1)
+            catch (MxException ex)
             {
-                MxExceptionForm frm = new MxExceptionForm(ex1);
+                MxExceptionForm frm = new MxExceptionForm(ex);
                 frm.ShowDialog();
             }
-            catch (Exception ex2)
+            catch (Exception ex)
             {
-                MxExceptionForm frm = new MxExceptionForm(ex2);
+                MxExceptionForm frm = new MxExceptionForm(ex);
                 frm.ShowDialog();
             }
         }
@@ -1797,14 +1798,14 @@ namespace Autodesk.Civil.Mx
                     }
                 }
             }
-            catch (MxException ex1)
+            catch (MxException ex)
             {
-                MxExceptionForm frm = new MxExceptionForm(ex1);
+                MxExceptionForm frm = new MxExceptionForm(ex);
                 frm.ShowDialog();
             }
-            catch (Exception ex2)
+            catch (Exception ex)
             {
-                MxExceptionForm frm = new MxExceptionForm(ex2);
+                MxExceptionForm frm = new MxExceptionForm(ex);
                 frm.ShowDialog();
             }
         }
@@ -1833,14 +1834,14 @@ namespace Autodesk.Civil.Mx
                 this.updatingElements = false;
                 this.UpdateModelSelectionStatus(mdl);
             }
-            catch (MxException ex1)
+            catch (MxException ex)
             {
-                MxExceptionForm frm = new MxExceptionForm(ex1);
+                MxExceptionForm frm = new MxExceptionForm(ex);
                 frm.ShowDialog();
             }
-            catch (Exception ex2)
+            catch (Exception ex)
             {
-                MxExceptionForm frm = new MxExceptionForm(ex2);
+                MxExceptionForm frm = new MxExceptionForm(ex);
                 frm.ShowDialog();
             }
         }
@@ -1860,14 +1861,14 @@ namespace Autodesk.Civil.Mx
                     }
                 }
             }
-            catch (MxException ex1)
+            catch (MxException ex)
             {
-                MxExceptionForm frm = new MxExceptionForm(ex1);
+                MxExceptionForm frm = new MxExceptionForm(ex);
                 frm.ShowDialog();
             }
-            catch (Exception ex2)
+            catch (Exception ex)
             {
-                MxExceptionForm frm = new MxExceptionForm(ex2);
+                MxExceptionForm frm = new MxExceptionForm(ex);
                 frm.ShowDialog();
             }
         }
@@ -1899,14 +1900,14 @@ namespace Autodesk.Civil.Mx
                 this.updatingElements = false;
                 this.UpdateModelSelectionStatus(mdl);
             }
-            catch (MxException ex1)
+            catch (MxException ex)
             {
-                MxExceptionForm frm = new MxExceptionForm(ex1);
+                MxExceptionForm frm = new MxExceptionForm(ex);
                 frm.ShowDialog();
             }
-            catch (Exception ex2)
+            catch (Exception ex)
             {
-                MxExceptionForm frm = new MxExceptionForm(ex2);
+                MxExceptionForm frm = new MxExceptionForm(ex);
                 frm.ShowDialog();
             }
         }
@@ -1950,14 +1951,14 @@ namespace Autodesk.Civil.Mx
                     this.tsbHideBadModels.Image = Properties.Resources.Invalid_Hide;
                 }
             }
-            catch (MxException ex1)
+            catch (MxException ex)
             {
-                MxExceptionForm frm = new MxExceptionForm(ex1);
+                MxExceptionForm frm = new MxExceptionForm(ex);
                 frm.ShowDialog();
             }
-            catch (Exception ex2)
+            catch (Exception ex)
             {
-                MxExceptionForm frm = new MxExceptionForm(ex2);
+                MxExceptionForm frm = new MxExceptionForm(ex);
                 frm.ShowDialog();
             }
         }
@@ -2006,14 +2007,14 @@ namespace Autodesk.Civil.Mx
                     this.tsbHideBadElements.Image = Properties.Resources.Invalid_Hide;
                 }
             }
-            catch (MxException ex1)
+            catch (MxException ex)
             {
-                MxExceptionForm frm = new MxExceptionForm(ex1);
+                MxExceptionForm frm = new MxExceptionForm(ex);
                 frm.ShowDialog();
             }
-            catch (Exception ex2)
+            catch (Exception ex)
             {
-                MxExceptionForm frm = new MxExceptionForm(ex2);
+                MxExceptionForm frm = new MxExceptionForm(ex);
                 frm.ShowDialog();
             }
         }
@@ -2021,7 +2022,7 @@ namespace Autodesk.Civil.Mx
         {
             // Index 0 of tscbSelection is the "current model" entry added first in
             // InitializeOptions; any other index applies the action to all models.
-            if (this.tscbSelection.SelectedIndex == tabSelection)
+            if (this.tscbSelection.SelectedIndex == selectionCurrentModel)
             {
                 if (this.selectedModel != null)
                 {
@@ -2036,7 +2037,7 @@ namespace Autodesk.Civil.Mx
         }
         void tsbDeselectElementsByType_Click(object sender, System.EventArgs e)
         {
-            if (this.tscbSelection.SelectedIndex == tabSelection)
+            if (this.tscbSelection.SelectedIndex == selectionCurrentModel)
             {
                 if (this.selectedModel != null)
                 {
@@ -2054,7 +2055,7 @@ namespace Autodesk.Civil.Mx
             // characters.
             if (!string.IsNullOrEmpty(tstbElementMask.Text))
             {
-                if (this.tscbSelection.SelectedIndex == tabSelection)
+                if (this.tscbSelection.SelectedIndex == selectionCurrentModel)
                 {
                     if (this.selectedModel != null)
                     {
@@ -2071,7 +2072,7 @@ namespace Autodesk.Civil.Mx
         {
             if (!string.IsNullOrEmpty(tstbElementMask.Text))
             {
-                if (this.tscbSelection.SelectedIndex == tabSelection)
+                if (this.tscbSelection.SelectedIndex == selectionCurrentModel)
                 {
                     if (this.selectedModel != null)
                     {
