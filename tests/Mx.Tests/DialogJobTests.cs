@@ -15,7 +15,7 @@ using Host = Autodesk.AutoCAD.ApplicationServices.Core.Application;
 
 namespace Mx.Tests
 {
-    /// <summary>The import dialog's jobs of issue 5 (1-5, 12-15) and the rules they rest on.</summary>
+    /// <summary>The import dialog's jobs and the rules they rest on.</summary>
     public class DialogJobTests
     {
         static T C<T>(object form, string name) => AddIn.Control<T>(form, name);
